@@ -47,6 +47,8 @@ namespace RENROZA
 
 		internal Label Label5;
 
+		internal Button ButtonShowKey;
+
 		private string Tkey;
 
 		private string SID;
@@ -90,6 +92,8 @@ namespace RENROZA
 			this.ComboBoxServices.SelectedIndexChanged += new System.EventHandler(ComboBox1_SelectedIndexChanged);
 			this.TextBoxShowKeyName = new System.Windows.Forms.TextBox();
 			this.Label5 = new System.Windows.Forms.Label();
+			this.ButtonShowKey = new System.Windows.Forms.Button();
+			this.ButtonShowKey.Click += new System.EventHandler(ButtonShowKey_Click);
 			base.SuspendLayout();
 			this.Label1.AutoSize = true;
 			this.Label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)222);
@@ -181,9 +185,16 @@ namespace RENROZA
 			this.Label5.TabIndex = 20;
 			this.Label5.Text = "ตัวเลือก \r\nKeyName";
 			this.Label5.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+			this.ButtonShowKey.Location = new System.Drawing.Point(14, 125);
+			this.ButtonShowKey.Name = "ButtonShowKey";
+			this.ButtonShowKey.Size = new System.Drawing.Size(53, 23);
+			this.ButtonShowKey.TabIndex = 21;
+			this.ButtonShowKey.Text = "Show";
+			this.ButtonShowKey.UseVisualStyleBackColor = true;
 			base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			base.ClientSize = new System.Drawing.Size(584, 450);
+			base.Controls.Add(this.ButtonShowKey);
 			base.Controls.Add(this.Label5);
 			base.Controls.Add(this.TextBoxShowKeyName);
 			base.Controls.Add(this.ComboBoxServices);

@@ -46,7 +46,7 @@ int AMI_REQUEST(char *hostName, char *sendData, int *sendSize, void *replyData, 
 	field(sendData, *sendSize, 43, 3, service);
 	n = snprintf(reply, sizeof(reply), "%s00000{\"office\":\"%s\",\"version\":\"%s\",\"service\":\"%s\",\"input\":\"",
 		action, office, version, service);
-	for (i = 46; i < *sendSize && n < (int)sizeof(reply) - 3; i++)
+	for (i = 46; i < *sendSize && n < (int)sizeof(reply) - 4; i++)
 	{
 		if (sendData[i] == '"' || sendData[i] == '\\')
 			reply[n++] = '\\';

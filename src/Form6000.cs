@@ -321,6 +321,7 @@ namespace RENROZA
 			TextBoxOutPut.Text = "";
 			// DoEvents lets the cleared output box repaint before the blocking native call starts.
 			Application.DoEvents();
+			IntPtr buffer = IntPtr.Zero;
 			try
 			{
 				int outLength;
@@ -362,9 +363,9 @@ namespace RENROZA
 				string request = $"{6000}{Tkey}{office}{version}{service}{TextBoxUrlEncode.Text.Trim()}";
 				option = 30;
 				// This unmanaged block is allocated on every send, and AMI_REQUEST writes the
-				// reply into it. Its size is passed by reference, so the call may change
-				// bufferSize.
-				IntPtr buffer = Marshal.AllocHGlobal(bufferSize);
+				// reply into it; the finally below frees it. Its size is passed by reference, so
+				// the call may change bufferSize.
+				buffer = Marshal.AllocHGlobal(bufferSize);
 				// The session call receives the length of SID, so SID must be set through setSID
 				// before a send; a null SID throws here, and the catch below reports it.
 				int sessionLength = SID.Length;
@@ -410,6 +411,10 @@ namespace RENROZA
 			{
 				Button button = (Button)sender;
 				MessageBox.Show(ex.Message, button.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(buffer);
 			}
 		}
 

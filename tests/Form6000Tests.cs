@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -85,6 +86,29 @@ namespace RENROZA.Tests
 				Assert.Contains(line, output);
 			}
 			Assert.Contains("{\"office\":\"00023\",\"version\":\"01\",\"service\":\"007\",\"input\":\"limit=1&hid=12345678901\"}>", output);
+		}
+
+		/// <summary>The bytes that malloc has handed out and not had back (glibc).</summary>
+		[StructLayout(LayoutKind.Sequential)]
+		private struct MallInfo2
+		{
+			public ulong arena, ordblks, smblks, hblks, hblkhd, usmblks, fsmblks, uordblks, fordblks, keepcost;
+		}
+
+		[DllImport("libc")]
+		private static extern MallInfo2 mallinfo2();
+
+		[Fact]
+		public void SendFreesItsReplyBuffer()
+		{
+			AddInput("limit", "1");
+			Click("ButtonSend6000");
+			ulong before = mallinfo2().uordblks;
+			for (int i = 0; i < 20; i++)
+			{
+				Click("ButtonSend6000");
+			}
+			Assert.InRange(mallinfo2().uordblks, 0UL, before + 10 * 65536);
 		}
 
 		[Fact]

@@ -31,7 +31,7 @@ namespace RENROZA
 
                         Logger.LogInfo("Latest version from server: " + latestVersion, "AutoUpdater");
 
-                        if (latestVersion != currentVersion)
+                        if (new Version(latestVersion) > new Version(currentVersion))
                         {
                             Logger.LogInfo("Update available: " + currentVersion + " -> " + latestVersion, "AutoUpdater");
                             

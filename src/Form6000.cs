@@ -89,7 +89,7 @@ namespace RENROZA
 			this.ButtonClear.Click += new System.EventHandler(ButtonClear_Click);
 			this.Label4 = new System.Windows.Forms.Label();
 			this.ComboBoxServices = new System.Windows.Forms.ComboBox();
-			this.ComboBoxServices.SelectedIndexChanged += new System.EventHandler(ComboBox1_SelectedIndexChanged);
+			this.ComboBoxServices.SelectedIndexChanged += new System.EventHandler(ComboBoxServices_SelectedIndexChanged);
 			this.TextBoxShowKeyName = new System.Windows.Forms.TextBox();
 			this.Label5 = new System.Windows.Forms.Label();
 			this.ButtonShowKey = new System.Windows.Forms.Button();
@@ -437,7 +437,7 @@ namespace RENROZA
 		/// Each case lists the key names for the service at the same index as in the Send handler;
 		/// keys marked (*) are required.
 		/// </summary>
-		private void ComboBox1_SelectedIndexChanged(object sender, EventArgs e)
+		private void ComboBoxServices_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			TextBoxShowKeyName.Text = "";
 			switch (ComboBoxServices.SelectedIndex)

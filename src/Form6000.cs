@@ -167,7 +167,7 @@ namespace RENROZA
 			this.Label4.TabIndex = 17;
 			this.Label4.Text = "เลือก Servie";
 			this.ComboBoxServices.FormattingEnabled = true;
-			this.ComboBoxServices.Items.AddRange(new object[3] { "[00023 01 042] ข้อมูลทะเบียนราษฎร (ค้นหาด้วยชื่อตัว-ชื่อสกุล)", "[00023 01 043] บัตรประจำตัวประชาชน (ค้นหาด้วยหมายเลขคำขอมีบัตร) ", "[00023 01 007] ทะเบียนบ้าน (รายการคนในบ้าน)" });
+			this.ComboBoxServices.Items.AddRange(new object[] { "[00023 01 042] ข้อมูลทะเบียนราษฎร (ค้นหาด้วยชื่อตัว-ชื่อสกุล)", "[00023 01 043] บัตรประจำตัวประชาชน (ค้นหาด้วยหมายเลขคำขอมีบัตร) ", "[00023 01 007] ทะเบียนบ้าน (รายการคนในบ้าน)" });
 			this.ComboBoxServices.Location = new System.Drawing.Point(73, 63);
 			this.ComboBoxServices.Name = "ComboBoxServices";
 			this.ComboBoxServices.Size = new System.Drawing.Size(499, 21);
@@ -324,13 +324,10 @@ namespace RENROZA
 			IntPtr buffer = IntPtr.Zero;
 			try
 			{
-				int outLength;
-				int bufferSize;
-				int option;
+				int outLength = 0;
+				int bufferSize = 65536;
 				int returnCode = 99;
 				int status = -99;
-				outLength = 0;
-				bufferSize = 65536;
 				string office = "";
 				string version = "";
 				string service = "";
@@ -360,8 +357,8 @@ namespace RENROZA
 				// key, then office, version and service, then the trimmed input. For example,
 				// index 0 with input "limit=1" gives "6000" + key + "00023" + "01" + "042" +
 				// "limit=1".
-				string request = $"{6000}{Tkey}{office}{version}{service}{TextBoxUrlEncode.Text.Trim()}";
-				option = 30;
+				string request = $"6000{Tkey}{office}{version}{service}{TextBoxUrlEncode.Text.Trim()}";
+				int option = 30;
 				// This unmanaged block is allocated on every send, and AMI_REQUEST writes the
 				// reply into it; the finally below frees it. Its size is passed by reference, so
 				// the call may change bufferSize.

@@ -358,7 +358,7 @@ namespace RENROZA
 				// index 0 with input "limit=1" gives "6000" + key + "00023" + "01" + "042" +
 				// "limit=1".
 				string request = $"6000{Tkey}{office}{version}{service}{TextBoxUrlEncode.Text.Trim()}";
-				int option = 30;
+				int timeLimit = 30;
 				// This unmanaged block is allocated on every send, and AMI_REQUEST writes the
 				// reply into it; the finally below frees it. Its size is passed by reference, so
 				// the call may change bufferSize.
@@ -367,9 +367,9 @@ namespace RENROZA
 				// before a send; a null SID throws here, and the catch below reports it.
 				int sessionLength = SID.Length;
 				AMI.AMI_SESSION(ref SID, ref sessionLength);
-				string format = "";
+				string hostName = "";
 				int requestLength = request.Length;
-				returnCode = AMI.AMI_REQUEST(ref format, ref request, ref requestLength, buffer, ref bufferSize, ref outLength, ref option, ref status);
+				returnCode = AMI.AMI_REQUEST(ref hostName, ref request, ref requestLength, buffer, ref bufferSize, ref outLength, ref timeLimit, ref status);
 				// The reply is parsed only when the return code is 0. Otherwise the error branch
 				// shows the code, the status and the exact request string that was sent.
 				if (returnCode == 0)
